@@ -2,7 +2,6 @@ using Doaa.Constants;
 using Doaa.Contracts.Services.General;
 using Doaa.Models;
 using Doaa.Repository;
-using Doaa.Services.Data;
 using Doaa.Services.General;
 using Plugin.DeviceInfo;
 using SQLite;

@@ -6,5 +6,11 @@ namespace Doaa.Themes
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LightTheme : ResourceDictionary
     {
+        public LightTheme ()
+        {
+            // Loads the colours, fonts and styles declared in LightTheme.xaml into this
+            // dictionary.
+            InitializeComponent();
+        }
     }
 }

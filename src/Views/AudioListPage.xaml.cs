@@ -12,12 +12,10 @@ using Doaa.Base;
 using Plugin.Share;
 using System.Runtime.CompilerServices;
 using Doaa.Base.Annotations;
-using Product = Doaa.Models.Product;
 using Doaa.Extensions;
 using System.Collections.ObjectModel;
 using Xamarin.Essentials;
 using Doaa.Helpers;
-using Doaa.Styles;
 using Path = System.IO.Path;
 
 namespace Doaa.Views

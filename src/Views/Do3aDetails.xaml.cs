@@ -41,7 +41,7 @@ namespace Doaa.Views
             if (_theme == OSAppTheme.Light)
             {
 
-                this.BackgroundImageSource = ImageSource.FromResource("Doaa.Images.B14.png", null);
+                this.BackgroundImageSource = ImageSource.FromResource("Doaa.Images.B14.png");
                 this.BackgroundColor = Color.Transparent;
 
             }
@@ -203,7 +203,7 @@ namespace Doaa.Views
                 if (currentTheme == OSAppTheme.Light)
                 {
 
-                    this.BackgroundImageSource = ImageSource.FromResource("Doaa.Images.B14.png", null);
+                    this.BackgroundImageSource = ImageSource.FromResource("Doaa.Images.B14.png");
                     this.BackgroundColor = Color.Transparent;
 
                 }

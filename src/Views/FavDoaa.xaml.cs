@@ -37,7 +37,7 @@ namespace Doaa.Views
             if (theme == Xamarin.Forms.OSAppTheme.Light)
             {
 
-                this.BackgroundImageSource = ImageSource.FromResource("Doaa.Images.B14.png", null);
+                this.BackgroundImageSource = ImageSource.FromResource("Doaa.Images.B14.png");
                 this.BackgroundColor = Color.Transparent;
             }
 
@@ -85,7 +85,7 @@ namespace Doaa.Views
 		void OnCourseTapped(object obj)
 		{
 
-			var item = (Models.Doaa)((ItemTappedEventArgs)obj).ItemData;
+			var item = (Models.Doaa)((Syncfusion.ListView.XForms.ItemTappedEventArgs)obj).ItemData;
 
 			if (item != null)
 			{
@@ -181,7 +181,7 @@ namespace Doaa.Views
                     // Light theme shows the embedded background image and makes the page colour
                     // transparent so the image is not covered; dark theme drops the image for
                     // plain black.
-                    this.BackgroundImageSource =ImageSource.FromResource("Doaa.Images.B14.png", null); 
+                    this.BackgroundImageSource =ImageSource.FromResource("Doaa.Images.B14.png"); 
                     this.BackgroundColor = Color.Transparent;
 
                    

@@ -3,7 +3,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Threading.Tasks;
 using Doaa.Contracts.Services.General;
-using Doaa.Controls;
 using Xamarin.Essentials;
 
 

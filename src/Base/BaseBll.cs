@@ -1,0 +1,9 @@
+namespace Doaa.Base
+{
+    /// <summary>
+    /// Base of the business classes.
+    /// </summary>
+    public class BaseBll
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Doaa.Models
+{
+    /// <summary>
+    /// The answer of IAuthenticationService.
+    /// </summary>
+    public class AuthenticationResponse
+    {
+    }
+}
