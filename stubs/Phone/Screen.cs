@@ -83,6 +83,10 @@ namespace Doaa.Phone
                     PhoneHead.Platform.RequestedTheme = theme;
                     Application.Current.TriggerThemeChanged(new AppThemeChangedEventArgs(theme));
                     break;
+                case "page":
+                    var type = typeof(App).Assembly.GetType("Doaa.Views." + argument) ?? typeof(App).Assembly.GetType("Doaa." + argument);
+                    shown.OfType<NavigationPage>().LastOrDefault()?.PushAsync((Page)Activator.CreateInstance(type));
+                    break;
                 case "notify":
                     CrossFirebasePushNotification.Current.Receive(new Dictionary<string, object> { ["MessageID"] = argument });
                     break;
@@ -90,7 +94,7 @@ namespace Doaa.Phone
                     CrossFirebasePushNotification.Current.Open(new Dictionary<string, object> { ["MessageID"] = argument });
                     break;
                 default:
-                    output.WriteLine("Commands: NUMBER, menu, back, search TEXT, swipe left|right|up|down, theme dark|light, notify ID, open ID");
+                    output.WriteLine("Commands: NUMBER, menu, back, search TEXT, swipe left|right|up|down, theme dark|light, notify ID, open ID, page NAME");
                     break;
             }
             return true;
