@@ -29,8 +29,15 @@ while (!PhoneHead.Closed && (line = Console.ReadLine()) != null)
     Console.WriteLine("> " + line);
     lock (PhoneHead.MainThread)
     {
-        if (!screen.Do(line))
-            break;
+        try
+        {
+            if (!screen.Do(line))
+                break;
+        }
+        catch (ArgumentException e)
+        {
+            Console.WriteLine(e.Message);
+        }
         if (CrossClipboard.Current.GetText() != copied)
             Console.WriteLine("Copied: " + (copied = CrossClipboard.Current.GetText()));
         if (!PhoneHead.Closed)

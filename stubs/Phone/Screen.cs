@@ -85,7 +85,10 @@ namespace Doaa.Phone
                     break;
                 case "page":
                     var type = typeof(App).Assembly.GetType("Doaa.Views." + argument) ?? typeof(App).Assembly.GetType("Doaa." + argument);
-                    shown.OfType<NavigationPage>().LastOrDefault()?.PushAsync((Page)Activator.CreateInstance(type));
+                    if (type == null)
+                        output.WriteLine("No page " + argument);
+                    else
+                        shown.OfType<NavigationPage>().LastOrDefault()?.PushAsync((Page)Activator.CreateInstance(type));
                     break;
                 case "notify":
                     CrossFirebasePushNotification.Current.Receive(new Dictionary<string, object> { ["MessageID"] = argument });
