@@ -31,7 +31,7 @@ namespace Doaa.ViewModel
             Device.StartTimer(TimeSpan.FromSeconds(1), () =>
             {
                 UpdatePosition();
-                return true;
+                return playing == this;
             });
 
             Play(selected);
