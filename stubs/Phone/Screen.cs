@@ -3,7 +3,6 @@
 // push notifications.
 using Doaa.Contracts.Services.General;
 using Plugin.FirebasePushNotification;
-using Syncfusion.ListView.XForms;
 using System;
 using System.Collections.Generic;
 using System.IO;
