@@ -11,6 +11,7 @@ using Plugin.Share.Abstractions;
 using Syncfusion.ListView.XForms;
 using System;
 using System.Collections;
+using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using Xamarin.Forms;
@@ -138,6 +139,7 @@ namespace Doaa.Tests
             var files = new DoaaBLL().loadAudioFiles();
             PlayAudio player;
             PlayerViewModel model;
+            Stopwatch started;
             lock (PhoneHead.MainThread)
             {
                 var navigation = new NavigationPage(new AudioListPage());
@@ -146,6 +148,7 @@ namespace Doaa.Tests
                 Assert.Equal(5, list.DataSource.DisplayItems.Count);
 
                 TapItem(list, 0);
+                started = Stopwatch.StartNew();
                 player = Assert.IsType<PlayAudio>(navigation.CurrentPage);
                 model = Assert.IsType<PlayerViewModel>(player.BindingContext);
                 Assert.Equal(files[0].Title, player.FindByName<Label>("lbltitle").Text);
@@ -164,7 +167,18 @@ namespace Doaa.Tests
                 Assert.False(CrossMediaManager.Current.IsPlaying());
                 model.PlayCommand.Execute(null);
                 Assert.Equal("pause.png", model.PlayIcon);
+            }
 
+            for (int i = 0; i < 80 && model.SelectedMusic.FileName == files[0].FileName; i++)
+                Thread.Sleep(100);
+            lock (PhoneHead.MainThread)
+            {
+                Assert.InRange(started.Elapsed.TotalSeconds, 4.5, 7);
+                Assert.Equal(files[1].FileName, model.SelectedMusic.FileName);
+                Assert.True(CrossMediaManager.Current.IsPlaying());
+                Assert.Equal("pause.png", model.PlayIcon);
+
+                model.ChangeCommand.Execute("P");
                 model.ChangeCommand.Execute("P");
                 Assert.Equal(files[0].Title, model.SelectedMusic.Title);
                 model.ChangeCommand.Execute("N");

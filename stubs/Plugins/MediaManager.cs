@@ -95,8 +95,14 @@ namespace MediaManager
         {
             lock (gate)
             {
-                if (!clock.IsRunning || startPosition + clock.Elapsed < Duration)
+                if (!clock.IsRunning)
                     return;
+                if (startPosition + clock.Elapsed < Duration)
+                {
+                    // The timer counts whole milliseconds on a coarser clock and may fire early.
+                    endTimer.Change(Duration - startPosition - clock.Elapsed, Timeout.InfiniteTimeSpan);
+                    return;
+                }
                 clock.Stop();
             }
             MediaItemFinished?.Invoke(this, EventArgs.Empty);
