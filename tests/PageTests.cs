@@ -123,11 +123,13 @@ namespace Doaa.Tests
             var page = (FavDoaa)navigation.CurrentPage;
             var list = page.FindByName<SfListView>("DoaaList");
             Assert.Equal(new[] { 1, 30 }, list.DataSource.DisplayItems.Cast<Models.Doaa>().Select(d => d.NO));
+            Assert.False(page.IsBusy);
 
             page.OnSearchBarTextChanged("ربنا");
             Assert.Equal(new[] { 1 }, list.DataSource.DisplayItems.Cast<Models.Doaa>().Select(d => d.NO));
             page.OnSearchBarTextChanged("");
             Assert.Equal(2, list.DataSource.DisplayItems.Count);
+            Assert.False(page.IsBusy);
 
             TapItem(list, 1);
             Assert.Equal(Entry(30).Description, navigation.CurrentPage.FindByName<Label>("lbldo3aa").Text);
@@ -201,11 +203,15 @@ namespace Doaa.Tests
                 references.FindByName<SfListView>("lstvedios").DataSource.DisplayItems.Cast<AudioDoaa>().Select(r => r.Title));
 
             var times = new TimeList().GetTimeList();
-            Assert.Equal(times.Select(t => t.Title), ((IEnumerable)new fadl().FindByName<ListView>("DoaaList").ItemsSource).Cast<Models.Doaa>().Select(t => t.Title));
+            var timesPage = new fadl();
+            Assert.Equal(times.Select(t => t.Title), ((IEnumerable)timesPage.FindByName<ListView>("DoaaList").ItemsSource).Cast<Models.Doaa>().Select(t => t.Title));
+            Assert.False(timesPage.IsBusy);
             Assert.Equal(Enumerable.Range(1, times.Count), times.Select(t => t.NO));
 
             var etiquette = new AdabList().GetAdabList();
-            Assert.Equal(etiquette.Select(t => t.Title), ((IEnumerable)new adab().FindByName<ListView>("DoaaList").ItemsSource).Cast<Models.Doaa>().Select(t => t.Title));
+            var etiquettePage = new adab();
+            Assert.Equal(etiquette.Select(t => t.Title), ((IEnumerable)etiquettePage.FindByName<ListView>("DoaaList").ItemsSource).Cast<Models.Doaa>().Select(t => t.Title));
+            Assert.False(etiquettePage.IsBusy);
             Assert.Equal(Enumerable.Range(1, etiquette.Count), etiquette.Select(t => t.NO));
         }
 

@@ -133,6 +133,7 @@ namespace Doaa.Tests
                     page.SendAppearing();
                 }
 
+                GC.Collect();
                 PhoneHead.Platform.RequestedTheme = OSAppTheme.Dark;
                 app.TriggerThemeChanged(new AppThemeChangedEventArgs(OSAppTheme.Dark));
                 Assert.All(pages, page => Assert.Null(page.BackgroundImageSource));

@@ -161,15 +161,15 @@ namespace Doaa.Base
         }
 
         /// <summary>
-        /// Swallows errors and returns an empty list. The connection is never disposed.
+        /// Swallows errors and returns an empty list.
         /// </summary>
         public List<Models.Doaa> getFavData()
         {
             List<Models.Doaa> ll = new List<Models.Doaa>();
             try
             {
-                var connection = getSQLConnection();
-                ll = connection.Table<Models.Doaa>().Where(dd => dd.Isfav.Equals(true)).ToList();
+                using (var connection = getSQLConnection())
+                    ll = connection.Table<Models.Doaa>().Where(dd => dd.Isfav.Equals(true)).ToList();
             }
             catch (Exception) { }
 
@@ -184,8 +184,8 @@ namespace Doaa.Base
             Models.Doaa ll = new Models.Doaa();
             lock (collisionLock)
             {
-                var connection = getSQLConnection();
-                ll = connection.Table<Models.Doaa>().FirstOrDefault(dd => dd.NO.Equals(no));
+                using (var connection = getSQLConnection())
+                    ll = connection.Table<Models.Doaa>().FirstOrDefault(dd => dd.NO.Equals(no));
             }
 
             return ll;
@@ -196,12 +196,12 @@ namespace Doaa.Base
             Models.Doaa todo = new Models.Doaa();
             lock (collisionLock)
             {
-                var dbConnection = getSQLConnection();
-                todo = dbConnection.Table<Models.Doaa>().FirstOrDefault(dd => dd.NO.Equals(no));
+                using (var dbConnection = getSQLConnection())
+                    todo = dbConnection.Table<Models.Doaa>().FirstOrDefault(dd => dd.NO.Equals(no));
             }
             todo.Isfav = !todo.Isfav;
-            var conn = getSQLConnection();
-            conn.Update(todo);
+            using (var conn = getSQLConnection())
+                conn.Update(todo);
         }
 
         /// <summary>
@@ -213,8 +213,8 @@ namespace Doaa.Base
             List<Models.Doaa> ll = new List<Models.Doaa>();
             lock (collisionLock)
             {
-                var connection = getSQLConnection();
-                ll = connection.Table<Models.Doaa>().Where(dd => dd.Description.Contains(txt)).ToList();
+                using (var connection = getSQLConnection())
+                    ll = connection.Table<Models.Doaa>().Where(dd => dd.Description.Contains(txt)).ToList();
             }
             return ll;
         }
@@ -224,8 +224,8 @@ namespace Doaa.Base
             List<Models.Doaa> ll = new List<Models.Doaa>();
             lock (collisionLock)
             {
-                var connection = getSQLConnection();
-                ll = connection.Table<Models.Doaa>().Where(dd => dd.Description.Contains(txt)).Where(vv => vv.Isfav.Equals(true)).ToList();
+                using (var connection = getSQLConnection())
+                    ll = connection.Table<Models.Doaa>().Where(dd => dd.Description.Contains(txt)).Where(vv => vv.Isfav.Equals(true)).ToList();
             }
             return ll;
         }

@@ -16,6 +16,7 @@ namespace Doaa.Views
     public partial class Do3aDetails : ContentPage
     {
         private int doadid = 1;
+        private EventHandler<AppThemeChangedEventArgs> themeChanged;
         /// <summary>
         /// Page for one entry, keyed by id. The fav argument is passed to Loaddata, but Loaddata
         /// reads the favourite state from the loaded record, not from this argument.
@@ -164,8 +165,7 @@ namespace Doaa.Views
         {
             try
             {
-                // The clipboard and share calls run inside try blocks whose catches are empty, so
-                // a failure here shows no message.
+                // A failure here is shown as a short message.
                 await CrossShare.Current.Share(new ShareMessage
                 {
                     Text =lbldo3aa.Text,
@@ -175,7 +175,7 @@ namespace Doaa.Views
             }
             catch (Exception ex)
             {
-
+                DependencyService.Get<IMessage>().ShortTime(ex.Message);
             }
         }
 
@@ -186,9 +186,8 @@ namespace Doaa.Views
            
             var currentTheme = Application.Current.RequestedTheme;
 
-            // A new handler is added on every OnAppearing, so after returning to this page several
-            // times, one theme change runs the same update once per handler.
-            Application.Current.RequestedThemeChanged += (s, a) =>
+            // The handler is removed in OnDisappearing, so a closed page no longer follows the theme.
+            themeChanged = (s, a) =>
             {
                 currentTheme = a.RequestedTheme;
 
@@ -208,6 +207,13 @@ namespace Doaa.Views
 
                 }
             };   
+            Application.Current.RequestedThemeChanged += themeChanged;
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            Application.Current.RequestedThemeChanged -= themeChanged;
         }
 
     }

@@ -57,7 +57,7 @@ namespace Doaa.Views
         async void LoadData(bool ShowLoading)
         {
             // When ShowLoading is false, a successful load leaves IsBusy as it was. A failed load
-            // always clears it.
+            // always clears it and shows the error.
             if (ShowLoading)
             {
                 IsBusy = true;
@@ -72,9 +72,10 @@ namespace Doaa.Views
                     IsBusy = false;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 IsBusy = false;
+                DependencyService.Get<IMessage>().ShortTime(ex.Message);
             }
         }
         private void DoaaList_ItemSelected(object sender, SelectedItemChangedEventArgs e)
@@ -144,6 +145,7 @@ namespace Doaa.Views
             }
         }
         bool exittconf;
+        EventHandler<AppThemeChangedEventArgs> themeChanged;
         async void ChckExit()
         {
             bool IfConfirmed = await DisplayAlert("", "هل تود الخروج من التطبيق", "نعم", "لا");
@@ -168,8 +170,10 @@ namespace Doaa.Views
             base.OnAppearing();
             var currentTheme = Application.Current.RequestedTheme;
             // The same background rules as the constructor are applied whenever the system theme
-            // changes.
-            Application.Current.RequestedThemeChanged += (s, a) =>
+            // changes; the handler of an earlier appearance is replaced, not added to.
+            if (themeChanged != null)
+                Application.Current.RequestedThemeChanged -= themeChanged;
+            themeChanged = (s, a) =>
             {
                 currentTheme = a.RequestedTheme;
                 if (currentTheme == OSAppTheme.Dark)
@@ -183,6 +187,7 @@ namespace Doaa.Views
                     BackgroundColor = Color.Transparent;
                 }
             };
+            Application.Current.RequestedThemeChanged += themeChanged;
         }
     }
 }

@@ -12,6 +12,7 @@ namespace Doaa.Views
 	public partial class FavDoaa : ContentPage, ISearchPage
 	{
 		bool exittconf;
+		EventHandler<AppThemeChangedEventArgs> themeChanged;
 		public FavDoaa()
 		{
 			InitializeComponent();
@@ -69,10 +70,12 @@ namespace Doaa.Views
 			{
 				var Data = doaaManager.getFavData();
 				DoaaList.ItemsSource = Data;
+				IsBusy = false;
 			}
 			catch (Exception ex)
 			{
 				IsBusy = false;
+				DependencyService.Get<IMessage>().ShortTime(ex.Message);
 			}
 
 		}
@@ -163,9 +166,11 @@ namespace Doaa.Views
 
 
 
-            // A new handler is attached on every appearance and never removed, so after several
-            // visits each theme change runs this body once per visit.
-            Application.Current.RequestedThemeChanged += (s, a) =>
+            // The handler of an earlier appearance is replaced, so each theme change runs this
+            // body once.
+            if (themeChanged != null)
+                Application.Current.RequestedThemeChanged -= themeChanged;
+            themeChanged = (s, a) =>
 
             {
 
@@ -190,6 +195,7 @@ namespace Doaa.Views
 
 
             };
+            Application.Current.RequestedThemeChanged += themeChanged;
 
 
 

@@ -28,7 +28,6 @@ namespace Doaa.Views
         {
             if (ShowLoading)
             {
-                // IsBusy is only cleared in the catch, so after a successful load it stays true.
                 IsBusy = true;
             }
 
@@ -39,6 +38,7 @@ namespace Doaa.Views
                 var _AdabConst = new AdabList();
                 List<Models.Doaa> _Donations = _AdabConst.GetAdabList();
                 DoaaList.ItemsSource = _Donations;
+                IsBusy = false;
             }
             catch (Exception exc)
             {

@@ -39,6 +39,7 @@ namespace Doaa.Views
                 TimeList timeList = new TimeList();
                 var source = timeList.GetTimeList();
                 DoaaList.ItemsSource = source;
+                this.IsBusy = false;
             }
             catch (Exception)
             {

@@ -123,7 +123,7 @@ namespace Doaa.Phone
             shown = pages;
 
             taps.Clear();
-            output.WriteLine("== " + Current.Title + (Current.BackgroundImageSource != null ? " (background image)" : ""));
+            output.WriteLine("== " + Current.Title + (Current.BackgroundImageSource != null ? " (background image)" : "") + (Current.IsBusy ? " (busy)" : ""));
             if (Current is ContentPage content)
                 Print(content.Content, "  ");
         }
