@@ -60,7 +60,6 @@ namespace Doaa
 
             CrossFirebasePushNotification.Current.OnNotificationReceived += (s, p) =>
             {
-                DoaaBLL doaaBLL = new DoaaBLL();
                 // Handlers expect a MessageID entry in the notification data.
                 Log(" Recieved " + p.Data["MessageID"].ToString());
             };

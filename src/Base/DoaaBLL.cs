@@ -36,8 +36,7 @@ namespace Doaa.Base
         {
             try
             {
-                var conn = new SQLiteConnection(App.FilePath);
-                return conn;
+                return new SQLiteConnection(App.FilePath);
             }
             catch (Exception error)
             {
@@ -104,8 +103,7 @@ namespace Doaa.Base
 
                 string uri = @"http://doaa.api.example/api/Doaa/InsertLog?action=" + action;
 
-                var mm = await _genericRepository.PostAsync(uri, deviceData);
-                return mm;
+                return await _genericRepository.PostAsync(uri, deviceData);
             }
             return null;
         }
@@ -325,7 +323,7 @@ namespace Doaa.Base
             {
                 using (SQLiteConnection con = getSQLConnection())
                 {
-                    var success = con.CreateTable<DeviceDB>();
+                    con.CreateTable<DeviceDB>();
                     ss = InsertDataDevice();
                 }
             }

@@ -155,7 +155,7 @@ namespace Doaa.Views
                 CrossClipboard.Current.SetText(lbldo3aa.Text);
                 DependencyService.Get<IMessage>().ShortTime("تم النسخ بنجاح");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
 
             }

@@ -5,7 +5,6 @@ using Doaa.Extensions;
 using Doaa.Models;
 using Syncfusion.ListView.XForms;
 using System;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
@@ -65,8 +64,7 @@ namespace Doaa.Views
             DoaaBLL _DoaaDL = new DoaaBLL();
             try
             {
-                List<Models.Doaa> C = _DoaaDL.getData();
-                DoaaList.ItemsSource = C;
+                DoaaList.ItemsSource = _DoaaDL.getData();
                 if (ShowLoading)
                 {
                     IsBusy = false;
@@ -157,7 +155,6 @@ namespace Doaa.Views
         }
         protected override bool OnBackButtonPressed()
         {
-            var name = this.GetType().Name; 
             exittconf = true;
             // ChckExit returns at its first await, so this method returns before the user answers.
             // Returning true marks the back press as handled, so the page stays open while the

@@ -68,8 +68,7 @@ namespace Doaa.Views
             DoaaBLL doaaManager = new DoaaBLL();
 			try
 			{
-				var Data = doaaManager.getFavData();
-				DoaaList.ItemsSource = Data;
+				DoaaList.ItemsSource = doaaManager.getFavData();
 				IsBusy = false;
 			}
 			catch (Exception ex)
@@ -129,7 +128,6 @@ namespace Doaa.Views
 
 		protected override bool OnBackButtonPressed()
 		{
-              var pagename = GetType().Name; //get the name of the current page to check further
            
           
             exittconf = true;

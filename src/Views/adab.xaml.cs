@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using Doaa.Base;
 using Doaa.Constants;
 using Doaa.Models;
 using Xamarin.Essentials;
@@ -31,16 +29,14 @@ namespace Doaa.Views
                 IsBusy = true;
             }
 
-            var _DoaaBLL = new DoaaBLL();
             try
             {
 
                 var _AdabConst = new AdabList();
-                List<Models.Doaa> _Donations = _AdabConst.GetAdabList();
-                DoaaList.ItemsSource = _Donations;
+                DoaaList.ItemsSource = _AdabConst.GetAdabList();
                 IsBusy = false;
             }
-            catch (Exception exc)
+            catch (Exception)
             {
                 IsBusy = false;
                
@@ -49,7 +45,6 @@ namespace Doaa.Views
 
         protected override bool OnBackButtonPressed()
         {
-            var currentPage = this.GetType().Name;
             exittconf = true;
             ChckExit();
 

@@ -1,4 +1,3 @@
-using Doaa.Base;
 using Doaa.Constants;
 using Doaa.Contracts.Services.General;
 using System;
@@ -32,13 +31,10 @@ namespace Doaa.Views
             {
                 this.IsBusy = true;
             }
-            DoaaBLL bLL = new DoaaBLL();
-
             try
             {
                 TimeList timeList = new TimeList();
-                var source = timeList.GetTimeList();
-                DoaaList.ItemsSource = source;
+                DoaaList.ItemsSource = timeList.GetTimeList();
                 this.IsBusy = false;
             }
             catch (Exception)
@@ -49,8 +45,6 @@ namespace Doaa.Views
 
         protected override bool OnBackButtonPressed()
         {
-            var currentPageName = this.GetType().Name;
-
             exittconf = true;
             ChckExit();
             // exittconf is always true here, so the default back navigation is always cancelled.
