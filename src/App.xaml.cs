@@ -25,12 +25,12 @@ namespace Doaa
 
             InitializeComponent();
             SyncfusionLicenseProvider.RegisterLicense("YOUR-SYNCFUSION-LICENSE-KEY");
-            DoaaBLL doaaDAL = new DoaaBLL();
+            DoaaBLL doaaBLL = new DoaaBLL();
             // The device ID is kept in Application.Properties under "DeviceID" for app-wide
             // access.
-            Application.Current.Properties["DeviceID"] = doaaDAL.GetDeviceID();
+            Application.Current.Properties["DeviceID"] = doaaBLL.GetDeviceID();
             StartFirebase();
-            doaaDAL.CreateTable();
+            doaaBLL.CreateTable();
 
             MainPage = new MasterDet();
             NotificationSubscrip();
@@ -43,10 +43,10 @@ namespace Doaa
         {
             InitializeComponent();
             FilePath = filePath;
-            DoaaBLL doaaDAL = new DoaaBLL();
-            Application.Current.Properties["DeviceID"] = doaaDAL.GetDeviceID();
+            DoaaBLL doaaBLL = new DoaaBLL();
+            Application.Current.Properties["DeviceID"] = doaaBLL.GetDeviceID();
 
-            doaaDAL.CreateTable();
+            doaaBLL.CreateTable();
             MainPage = new MasterDet();
         }
 

@@ -145,17 +145,17 @@ namespace Doaa.Base
         /// </summary>
         public List<Models.Doaa> getData()
         {
-            List<Models.Doaa> ll = new List<Models.Doaa>();
+            List<Models.Doaa> entries = new List<Models.Doaa>();
             try
             {
                 using (SQLiteConnection con = getSQLConnection())
                 {
-                    ll = (from xx in con.Table<Models.Doaa>() select xx).ToList();
+                    entries = (from doaa in con.Table<Models.Doaa>() select doaa).ToList();
                 }
             }
             catch (Exception) { }
 
-            return ll;
+            return entries;
         }
 
         /// <summary>
@@ -163,15 +163,15 @@ namespace Doaa.Base
         /// </summary>
         public List<Models.Doaa> getFavData()
         {
-            List<Models.Doaa> ll = new List<Models.Doaa>();
+            List<Models.Doaa> entries = new List<Models.Doaa>();
             try
             {
                 using (var connection = getSQLConnection())
-                    ll = connection.Table<Models.Doaa>().Where(dd => dd.Isfav.Equals(true)).ToList();
+                    entries = connection.Table<Models.Doaa>().Where(dd => dd.Isfav.Equals(true)).ToList();
             }
             catch (Exception) { }
 
-            return ll;
+            return entries;
         }
 
         /// <summary>
@@ -179,27 +179,27 @@ namespace Doaa.Base
         /// </summary>
         public Models.Doaa GetDoaaDetails(int no)
         {
-            Models.Doaa ll = new Models.Doaa();
+            Models.Doaa doaa = new Models.Doaa();
             lock (collisionLock)
             {
                 using (var connection = getSQLConnection())
-                    ll = connection.Table<Models.Doaa>().FirstOrDefault(dd => dd.NO.Equals(no));
+                    doaa = connection.Table<Models.Doaa>().FirstOrDefault(dd => dd.NO.Equals(no));
             }
 
-            return ll;
+            return doaa;
         }
 
         public void SetFav(int no)
         {
-            Models.Doaa todo = new Models.Doaa();
+            Models.Doaa doaa = new Models.Doaa();
             lock (collisionLock)
             {
                 using (var dbConnection = getSQLConnection())
-                    todo = dbConnection.Table<Models.Doaa>().FirstOrDefault(dd => dd.NO.Equals(no));
+                    doaa = dbConnection.Table<Models.Doaa>().FirstOrDefault(dd => dd.NO.Equals(no));
             }
-            todo.Isfav = !todo.Isfav;
+            doaa.Isfav = !doaa.Isfav;
             using (var conn = getSQLConnection())
-                conn.Update(todo);
+                conn.Update(doaa);
         }
 
         /// <summary>
@@ -208,24 +208,24 @@ namespace Doaa.Base
         /// </summary>
         public List<Models.Doaa> SearchDoaa(string txt)
         {
-            List<Models.Doaa> ll = new List<Models.Doaa>();
+            List<Models.Doaa> entries = new List<Models.Doaa>();
             lock (collisionLock)
             {
                 using (var connection = getSQLConnection())
-                    ll = connection.Table<Models.Doaa>().Where(dd => dd.Description.Contains(txt)).ToList();
+                    entries = connection.Table<Models.Doaa>().Where(dd => dd.Description.Contains(txt)).ToList();
             }
-            return ll;
+            return entries;
         }
 
         public List<Models.Doaa> SearchFavDoaa(string txt)
         {
-            List<Models.Doaa> ll = new List<Models.Doaa>();
+            List<Models.Doaa> entries = new List<Models.Doaa>();
             lock (collisionLock)
             {
                 using (var connection = getSQLConnection())
-                    ll = connection.Table<Models.Doaa>().Where(dd => dd.Description.Contains(txt)).Where(vv => vv.Isfav.Equals(true)).ToList();
+                    entries = connection.Table<Models.Doaa>().Where(dd => dd.Description.Contains(txt)).Where(vv => vv.Isfav.Equals(true)).ToList();
             }
-            return ll;
+            return entries;
         }
 
         /// <summary>
@@ -318,20 +318,20 @@ namespace Doaa.Base
         /// </summary>
         public string GetDeviceID()
         {
-            string ss = "";
+            string deviceID = "";
             if (!ChkDataExistDevice())
             {
                 using (SQLiteConnection con = getSQLConnection())
                 {
                     con.CreateTable<DeviceDB>();
-                    ss = InsertDataDevice();
+                    deviceID = InsertDataDevice();
                 }
             }
             else
             {
-                ss = GetDataDevice();
+                deviceID = GetDataDevice();
             }
-            return ss;
+            return deviceID;
         }
 
         /// <summary>
@@ -340,8 +340,8 @@ namespace Doaa.Base
         /// </summary>
         public bool ChkDataExistDevice()
         {
-            var ss = GetDataDevice();
-            if (string.IsNullOrEmpty(ss))
+            var deviceID = GetDataDevice();
+            if (string.IsNullOrEmpty(deviceID))
                 return false;
             return true;
         }
@@ -365,24 +365,24 @@ namespace Doaa.Base
 
         public string GetDataDevice()
         {
-            List<DeviceDB> ll = new List<DeviceDB>();
-            string ss = null;
+            List<DeviceDB> devices = new List<DeviceDB>();
+            string deviceID = null;
             try
             {
                 using (SQLiteConnection con = getSQLConnection())
                 {
-                    ll = (from xx in con.Table<DeviceDB>() select xx).ToList();
+                    devices = (from device in con.Table<DeviceDB>() select device).ToList();
                     // Only the first row is used. An empty table throws here and the catch turns
                     // it into null.
-                    ss = ll[0].DeviceGUID.ToString();
+                    deviceID = devices[0].DeviceGUID.ToString();
                 }
             }
             catch (Exception)
             {
-                ss = null;
+                deviceID = null;
             }
 
-            return ss;
+            return deviceID;
         }
     }
 }

@@ -22,7 +22,7 @@ namespace Doaa.Views
 {
     public partial class AudioListPage : ContentPage, INotifyPropertyChanged
     {
-        ObservableCollection<AudioDoaa> lstt;
+        ObservableCollection<AudioDoaa> audioFiles;
         bool _isBusy;
 
         Command imageTapCommand;
@@ -49,9 +49,9 @@ namespace Doaa.Views
         {
             var bll = new DoaaBLL();
 
-            lstt = bll.loadAudioFiles();
+            audioFiles = bll.loadAudioFiles();
 
-            lstvedios.ItemsSource = lstt.ToObservableCollection();
+            lstvedios.ItemsSource = audioFiles.ToObservableCollection();
         }
 
 
@@ -81,12 +81,12 @@ namespace Doaa.Views
         {
             // The cast sits outside the try, so an argument of another type throws without being
             // logged.
-            var view = (AudioDoaa)((Syncfusion.ListView.XForms.ItemTappedEventArgs)obj).ItemData;
+            var audioDoaa = (AudioDoaa)((Syncfusion.ListView.XForms.ItemTappedEventArgs)obj).ItemData;
 
             try
             {
-                // The player receives lstt itself, not the list view's ItemsSource.
-                PlayerViewModel viewModel = new PlayerViewModel(view,lstt);
+                // The player receives audioFiles itself, not the list view's ItemsSource.
+                PlayerViewModel viewModel = new PlayerViewModel(audioDoaa,audioFiles);
 
                 var audioPlay = new PlayAudio
                 {

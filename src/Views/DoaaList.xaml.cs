@@ -61,10 +61,10 @@ namespace Doaa.Views
             {
                 IsBusy = true;
             }
-            DoaaBLL _DoaaDL = new DoaaBLL();
+            DoaaBLL doaaBLL = new DoaaBLL();
             try
             {
-                DoaaList.ItemsSource = _DoaaDL.getData();
+                DoaaList.ItemsSource = doaaBLL.getData();
                 if (ShowLoading)
                 {
                     IsBusy = false;
@@ -116,13 +116,13 @@ namespace Doaa.Views
             searchBar = sender as SearchBar;
             if (DoaaList.DataSource != null)
             {
-                DoaaList.DataSource.Filter = FilterContacts;
-                // RefreshFilter runs FilterContacts again over every item against the current
+                DoaaList.DataSource.Filter = FilterDoaa;
+                // RefreshFilter runs FilterDoaa again over every item against the current
                 // text.
                 DoaaList.DataSource.RefreshFilter();
             }
         }
-        private bool FilterContacts(object obj)
+        private bool FilterDoaa(object obj)
         {
             // With no search bar or null text, every item stays visible.
             if (searchBar == null || searchBar.Text==null)

@@ -53,11 +53,11 @@ namespace Doaa.Views
         // Load the reference data from the BLL class
         private void LoadData()
         {
-            var reflist = new DoaaBLL();
+            var doaaBLL = new DoaaBLL();
 
            // Each returned item must expose Title and Author, the properties the card template
            // binds to.
-           lstvedios.ItemsSource = reflist.loadReference();
+           lstvedios.ItemsSource = doaaBLL.loadReference();
         }
 
 
